@@ -1,0 +1,39 @@
+using UnityEngine;
+
+using Exploder.Utils;
+
+public class FencesExplode : MonoBehaviour
+{
+    public static float FenceHealth;
+    public GameObject Player;
+    public GameManager gameManager;
+
+    void Start()
+    {
+        Player = GameObject.FindGameObjectWithTag("GameManager");
+        gameManager = Player.GetComponent<GameManager>();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+
+    private void OnCollisionEnter(Collision col)
+    {
+        if (col.transform.CompareTag("Player"))
+        {
+            // Explosion and damage happen one second after contact; each separate contact in that
+            // time schedules another call.
+            Invoke("FenceExplode", 1f);
+        }
+    }
+    void FenceExplode()
+    {
+        // Each fence adds 0.01 to the damage bar, so 100 fences fill it.
+        FenceHealth = 0.01f;
+        gameManager.DamageDone(FenceHealth);
+        ExploderSingleton.Instance.ExplodeObject(gameObject);
+    }
+}
