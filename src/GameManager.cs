@@ -166,6 +166,11 @@ public class GameManager : MonoBehaviour
 
     }
 
+    void BigBanner()
+    {
+        UIData._Instance.ShowAd();
+    }
+
     public void resumeGame()
     {
         pauseMenu.SetActive(false);
@@ -205,6 +210,9 @@ public class GameManager : MonoBehaviour
         // Cash is awarded once per levelComplete call; calling it twice pays twice.
         cashEarned(PlayerPositionManager.currentLevel);
         isPlayerReached = true;
+        starsRecieved = mTimeManager.givingStars();
+        showOnStars(starsRecieved);
+        savingStartToPrefs(PlayerPositionManager.currentLevel);
         unlockLevels(PlayerPositionManager.currentLevel);
         Time.timeScale = 0.1f;
     }

@@ -15,6 +15,8 @@ public class TimeManager : MonoBehaviour{
 		// currentLevel must be set before this scene loads and must be a valid index into
 		// levelTimes.
 		maxTime = mCymeVo.levelTimes[PlayerPositionManager.currentLevel];
+		// The flag is static and outlives the scene, so each level starts with the clock running.
+		isTimerPaused = false;
 		Debug.Log ("Max time value "+maxTime) ;
 	}
 	// Use this for initialization
@@ -37,25 +39,27 @@ public class TimeManager : MonoBehaviour{
 	
 	// Update is called once per frame
 	void Update () {
-		// The countdown runs while this flag is true.
-		if (TimeManager.isTimerPaused ) {
+		// The countdown runs while the timer is not paused.
+		if (!TimeManager.isTimerPaused ) {
 
 			maxTime -= Time.deltaTime;
 			timeText.text = timeFormater (maxTime);
 			if (maxTime <= 0 ) {
 				mGameManager.timesUpNow ();
 				timeText.text = "Time's UP";
-				// Freezing time and clearing the flag make timesUpNow run only once.
+				// Freezing time and pausing the timer make timesUpNow run only once.
 				Time.timeScale = 0;
-				isTimerPaused = false;
+				isTimerPaused = true;
 			}
 		}
 	}
 	public int givingStars () {
 		int totalStars = 0;
-		if (maxTime > (maxTime / 2)) {
+		// Time left against half of the level's own time.
+		float halfTime = mCymeVo.levelTimes[PlayerPositionManager.currentLevel] / 2f;
+		if (maxTime > halfTime) {
 			totalStars = 3;
-		} else if( maxTime <= (maxTime / 2) && maxTime > 20.0f) {
+		} else if( maxTime <= halfTime && maxTime > 20.0f) {
 			totalStars = 2;
 		} else {
 			totalStars = 1;

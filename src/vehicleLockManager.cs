@@ -2,8 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Truck shop with fixed prices. The unlock flags here are plain instance fields starting at 0, so
-/// each truck counts as locked until it is bought on this instance.
+/// Truck shop with fixed prices. The unlock flags are read from PlayerPrefs in Awake, so a truck
+/// bought once stays bought.
 /// </summary>
 public class vehicleLockManager : MonoBehaviour {
 	public Text plyerCash;
@@ -39,11 +39,18 @@ public class vehicleLockManager : MonoBehaviour {
 	public GameObject priceBTN4;
 	// Use this for initialization
 	void Awake () {
-
+		firstTruckIsLocked = PlayerPrefs.GetInt ("firstLocked");
+		secondTruckIsLocked = PlayerPrefs.GetInt ("secondLocked");
+		thridTruckIsLocked = PlayerPrefs.GetInt ("thirdLocked");
+		forthTruckIsLocked = PlayerPrefs.GetInt ("forthLocked");
 	}
 	void Start () {
 		plyerCash.text = "" + GameManager.PLAYER_CASH;
 
+		unlockFirstTruck ();
+		unlockSecondTruck ();
+		unlockThirdTruck ();
+		unlockForthTruck ();
 	}
 	// Update is called once per frame
 	void Update () {
@@ -103,8 +110,7 @@ public class vehicleLockManager : MonoBehaviour {
 	}
 	/// <summary>
 	/// Deducts the price, saves cash, then saves the flag under "firstLocked", a key
-	/// ObjectLockManager also reads. Start refreshes only the cash label. This method is the only
-	/// one that also redraws its own truck's buttons.
+	/// ObjectLockManager also reads. Start then redraws the cash label and the buttons.
 	/// </summary>
 	public void unlockVehicleONE () {
 		if (GameManager.PLAYER_CASH < firstTruckPrice){

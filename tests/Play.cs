@@ -28,7 +28,7 @@ static class Play
         Scenes.Register();
         Console.SetOut(output = new StringWriter());
         SceneManager.LoadScene(scene);
-        Do("wait 0.04");
+        Do("wait 0.05");
     }
 
     /// <summary>Level n with truck t, after the start's set-up delays have run.</summary>
