@@ -172,6 +172,7 @@ namespace UnityEngine
         static readonly List<(MonoBehaviour who, IEnumerator routine, int frame)> coroutines = new List<(MonoBehaviour, IEnumerator, int)>();
         internal static bool loading;
         static int frameCount;
+        static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 
         /// <summary>One frame: Starts, Updates, due Invokes, coroutines, NavMeshAgents, then Destroys and a waiting scene load.</summary>
         public static void RunFrame(float seconds)
@@ -220,9 +221,16 @@ namespace UnityEngine
         /// <summary>Calls a method by name, private ones too; an exception is logged and the frame goes on, as in Unity.</summary>
         internal static void Call(MonoBehaviour script, string method, params object[] args)
         {
-            var m = script.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-                .FirstOrDefault(x => x.Name == method && x.GetParameters().Length == args.Length);
+            var m = Method(script.GetType(), method, args.Length);
             if (m != null) Invoke(script, m, args);
+        }
+        /// <summary>A method by name and argument count, private ones too; looked up once a type, since Start and Update are called every frame.</summary>
+        static MethodInfo Method(Type type, string name, int argCount)
+        {
+            if (!methods.TryGetValue((type, name, argCount), out var m))
+                methods[(type, name, argCount)] = m = type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+                    .FirstOrDefault(x => x.Name == name && x.GetParameters().Length == argCount);
+            return m;
         }
         static void Invoke(object target, MethodInfo m, object[] args)
         {
@@ -232,7 +240,7 @@ namespace UnityEngine
 
         internal static void Invoke(MonoBehaviour script, string method, float delay)
         {
-            var m = script.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+            var m = Method(script.GetType(), method, 0);
             if (m == null) Debug.LogError("Trying to Invoke method: " + script.GetType().Name + "." + method + " couldn't be called.");
             else invokes.Add((script, m, Time.time + delay));
         }
