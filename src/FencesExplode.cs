@@ -22,10 +22,10 @@ public class FencesExplode : MonoBehaviour
 
     private void OnCollisionEnter(Collision col)
     {
-        if (col.transform.CompareTag("Player"))
+        if (col.transform.CompareTag("Player") && !IsInvoking("FenceExplode"))
         {
-            // Explosion and damage happen one second after contact; each separate contact in that
-            // time schedules another call.
+            // Explosion and damage happen one second after the first contact; further contacts in
+            // that time schedule nothing more.
             Invoke("FenceExplode", 1f);
         }
     }

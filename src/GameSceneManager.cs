@@ -61,15 +61,15 @@ public class GameSceneManager : MonoBehaviour
     }
     void Update()
     {
-        // E wipes all saved progress and C sets cash to 10,000,000; both keys are read in every
-        // build.
-        if (Input.GetKeyDown(KeyCode.E))
+        // E wipes all saved progress and C sets cash to 10,000,000; both keys are read only in the
+        // editor and development builds.
+        if (Debug.isDebugBuild && Input.GetKeyDown(KeyCode.E))
         {
             PlayerPrefs.DeleteAll();
 
             Debug.Log("All Playerprefs Delte");
         }
-        if (Input.GetKeyDown(KeyCode.C))
+        if (Debug.isDebugBuild && Input.GetKeyDown(KeyCode.C))
         {
             PlayerPrefs.SetInt("playerCash", 10000000);
             Debug.Log("cash value incresed 1000000");

@@ -143,6 +143,7 @@ namespace UnityEngine
     {
         internal bool awoken, started;
         public void Invoke(string methodName, float time) => Engine.Invoke(this, methodName, time);
+        public bool IsInvoking(string methodName) => Engine.IsInvoking(this, methodName);
         public void StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
         public static void print(object message) => Debug.Log(message);
     }
@@ -244,6 +245,8 @@ namespace UnityEngine
             if (m == null) Debug.LogError("Trying to Invoke method: " + script.GetType().Name + "." + method + " couldn't be called.");
             else invokes.Add((script, m, Time.time + delay));
         }
+
+        internal static bool IsInvoking(MonoBehaviour script, string method) => invokes.Any(i => i.who == script && i.what.Name == method);
 
         internal static void StartCoroutine(MonoBehaviour script, IEnumerator routine)
         {

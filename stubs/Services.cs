@@ -18,6 +18,8 @@ namespace UnityEngine
 
     public static class Debug
     {
+        /// <summary>True as in Unity's editor and development builds; a test sets false to play a release build.</summary>
+        public static bool isDebugBuild { get; set; } = true;
         public static void Log(object message) => Console.WriteLine(message);
         public static void LogError(object message) => Console.WriteLine("Error: " + message);
         public static void LogException(Exception exception) => Console.WriteLine(exception.GetType().Name + ": " + exception.Message);

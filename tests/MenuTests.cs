@@ -98,11 +98,21 @@ public class MenuTests
     }
 
     [Fact]
-    public void J5_MenuKeysGiveCashAndWipeSaves()
+    public void J5_MenuKeysGiveCashAndWipeSavesInDevelopmentBuildsOnly()
     {
         Play.Fresh("MainMenu");
         Play.Do("key C", "wait 0.1");
         Assert.Equal(10000000, PlayerPrefs.GetInt("playerCash"));
+        Debug.isDebugBuild = false;
+        try
+        {
+            Play.Do("key E", "wait 0.1");
+            Assert.Equal(10000000, PlayerPrefs.GetInt("playerCash"));
+            PlayerPrefs.SetInt("playerCash", 5);
+            Play.Do("key C", "wait 0.1");
+            Assert.Equal(5, PlayerPrefs.GetInt("playerCash"));
+        }
+        finally { Debug.isDebugBuild = true; }
         Play.Do("key E", "wait 0.1");
         Assert.Equal(0, PlayerPrefs.GetInt("playerCash"));
     }
