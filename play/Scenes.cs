@@ -127,7 +127,7 @@ public static class Scenes
         for (int i = 0; i < 3; i++)
             Script<ExplodeHouses>(Obj("House", tag: "House", position: new Vector3(10, 0, i * 10)), null, "Player");
         for (int i = 0; i < 101; i++)
-            Script<FencesExplode>(Obj("Fence", position: new Vector3(-10, 0, i)), null, "Player");
+            Script<FencesExplode>(Obj("Fence", position: new Vector3(-10, 0, i)), null, "GameManagerObject");
 
         var enemy = Obj("Enemy", position: new Vector3(0, 0, 30));
         enemy.AddComponent<Animator>();

@@ -5,13 +5,13 @@ using Exploder.Utils;
 public class FencesExplode : MonoBehaviour
 {
     public static float FenceHealth;
-    public GameObject Player;
+    public GameObject GameManagerObject;
     public GameManager gameManager;
 
     void Start()
     {
-        Player = GameObject.FindGameObjectWithTag("GameManager");
-        gameManager = Player.GetComponent<GameManager>();
+        GameManagerObject = GameObject.FindGameObjectWithTag("GameManager");
+        gameManager = GameManagerObject.GetComponent<GameManager>();
     }
 
     // Update is called once per frame

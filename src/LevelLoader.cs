@@ -24,13 +24,13 @@ public class LevelLoader : MonoBehaviour
     {
        
     }
-    public void LevelLoad(string sceneIndex)
+    public void LevelLoad(string levelName)
     {
-        StartCoroutine(LoadAsynchronously(sceneIndex));
+        StartCoroutine(LoadAsynchronously(levelName));
     }
-    IEnumerator LoadAsynchronously(string sceneIndex)
+    IEnumerator LoadAsynchronously(string levelName)
     {
-        AsyncOperation operation = SceneManager.LoadSceneAsync(sceneIndex);
+        AsyncOperation operation = SceneManager.LoadSceneAsync(levelName);
         while (!operation.isDone)
         {
             // Async progress stops at 0.9 until activation; dividing by 0.7 makes the bar full

@@ -70,8 +70,8 @@ public class TimeManager : MonoBehaviour{
 	/// Seconds are truncated, for example 125.7 gives "00:02:05".
 	/// </summary>
 	string timeFormater (float time) {
-		System.TimeSpan tt = System.TimeSpan.FromSeconds (time);
-		str = string.Format ("{0:D2}:{1:D2}:{2:D2}", tt.Hours, tt.Minutes, tt.Seconds);
+		System.TimeSpan span = System.TimeSpan.FromSeconds (time);
+		str = string.Format ("{0:D2}:{1:D2}:{2:D2}", span.Hours, span.Minutes, span.Seconds);
 		return str;
 	}
 	

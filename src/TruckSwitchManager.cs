@@ -14,8 +14,8 @@ public class TruckSwitchManager : MonoBehaviour {
 	void Start (){
 
 	}
-	public void switchManager(int levelNumber){
-		switch (levelNumber) {
+	public void switchManager(int truckNumber){
+		switch (truckNumber) {
 
 		case 0: 
 			// Called by name 0.01 s later, so the method names must match these strings.
