@@ -44,7 +44,6 @@ public class LoadingManager : MonoBehaviour
         asyncOper.allowSceneActivation = true;
     }
 
-    float num;
     void Update()
     {
         // Runs before load() sets asyncOper only if Update precedes Start, which Unity does not

@@ -37,9 +37,7 @@ public class MainMenuManager : MonoBehaviour
     /// </summary>
     public void getUserName()
     {
-        string inputName;
-        inputName = "";
-        PlayerPrefs.SetString("playerName", inputName);
+        PlayerPrefs.SetString("playerName", "");
     }
     public void quitGame()
     {

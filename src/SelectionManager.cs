@@ -59,8 +59,7 @@ public class SelectionManager : MonoBehaviour {
 	public void moveRight () {
 		// Wraps right from 3 to 0.
 		if(index >= 3){
-			index = -1;
-			index ++;
+			index = 0;
 		} else {
 			index ++;
 		}

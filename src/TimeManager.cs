@@ -9,7 +9,6 @@ public class TimeManager : MonoBehaviour{
 	public GameManager mGameManager;
 	public Text timeText;
 	public static float maxTime;
-	private string  str;
 	public static bool isTimerPaused = true;
 	void Awake(){
 		// currentLevel must be set before this scene loads and must be a valid index into
@@ -71,8 +70,7 @@ public class TimeManager : MonoBehaviour{
 	/// </summary>
 	string timeFormater (float time) {
 		System.TimeSpan span = System.TimeSpan.FromSeconds (time);
-		str = string.Format ("{0:D2}:{1:D2}:{2:D2}", span.Hours, span.Minutes, span.Seconds);
-		return str;
+		return string.Format ("{0:D2}:{1:D2}:{2:D2}", span.Hours, span.Minutes, span.Seconds);
 	}
 	
 }
